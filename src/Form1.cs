@@ -186,8 +186,8 @@ namespace boostmic7
             executablePath = Path.GetDirectoryName(executablePath);
             executablePathlocal = executablePath;
             //초기 메시지...
-            await emailcheckfunc(); // 인터넷에서 공인 IP 주소를 읽어옴.
             errortxt.Text = $">사용방법< \r\n\r\nJaltafen.example 도네이트(기부) 해주시면 프로그램 올려놓는 서버 운영에 도움이 됩니다.\r\n  boostmic7 사용해 보세요~~~~\r\n장비리스트 로드 버튼을 누르면 마이크 장비 리스트가 뜹니다\r\n골라서 마이크 부스트 스타트 버튼을 누르면 증폭이 시작됩니다.\r\n멀티플 바를 마우스로 이리저리 조종하면 음량이 증폭됩니다.\r\n터보 볼 셋버튼을 누르면 옆의 택스트박스의 숫자(바꿀수있음)이 멀티플 배율 바 최고치 수치가 바뀝니다.\r\n더 증폭이 됩니다.\r\n핏치바를 조정하면 음성이 변합니다. 오리지날 피치 누르면 음성조정 기본값으로 변하고 위아래 화살표로 값 변경 가능함...\r\n이퀄라이져 맹그는중 " + '\u00A0' + "\r\nwav imagizer 채크하면 웨이브 파형이 보입니다.";
+            await emailcheckfunc(); // 인터넷에서 공인 IP 주소를 읽어옴.
             upgraderoute.adwebload();
         }
         private async Task<bool> emailcheckfunc()//인터넷에서 IP 주소 읽기
@@ -504,12 +504,12 @@ namespace boostmic7
                     cnt++;
                     if (cnt > 3)
                     {
-                        return;
+                        break;
                     }
                 }
             }
 
-            for (int n=0;n<Filters.Length;n++)
+            for (int n=0;cnt <= 3 && n<Filters.Length;n++)
             {
                 string eqname = Filters[n].Frequency.ToString();
                 int numbercheck = int.Parse(eqname);
@@ -656,7 +656,7 @@ namespace boostmic7
             string testpath = upgraderoute.currentFilePath.ToString();
                 testpath = testpath.Replace(" ", "_").Replace("/", "%").Replace(@"\", "%").Replace(":", "-");
                
-                if (!adlinkparam.Contains('?'))
+                if (!adlinkparam.Contains("?"))
                 {
                     adlinkparam = adlinkparam +"?ad='" + testpath + "'";
                 }
