@@ -34,11 +34,12 @@ namespace boostmic7.tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form1 shown = null;
             string usage = null;
+            int ticks = 0;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 shown = Application.OpenForms.OfType<Form1>().FirstOrDefault();
-                if (shown?.adpictureBox1.Image == null) return;
+                if (shown == null || !Loaded(shown) && ++ticks < 150) return;
                 usage = Text(shown);
                 shown.Close();
             };

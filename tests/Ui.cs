@@ -30,9 +30,11 @@ namespace boostmic7.tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var form = new Form1();
             form.Show();
-            Pump(() => form.adpictureBox1.Image != null || Text(form).Contains("error"));
+            Pump(() => Loaded(form));
             return form;
         }
+
+        public static bool Loaded(Form1 form) => form.adpictureBox1.Image != null || Text(form).Contains("error");
 
         public static T Get<T>(object target, string name) => (T)target.GetType().GetField(name, Members).GetValue(target);
 
