@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using NAudio.Wave;
 using NAudio.Wave.SampleProviders;
 using Xunit;
 using static boostmic7.tests.Ui;
