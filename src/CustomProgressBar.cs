@@ -5,14 +5,24 @@ namespace boostmic7
 {
    public  class CustomProgressBar : ProgressBar
     {
+        public CustomProgressBar()
+        {
+            SetStyle(ControlStyles.UserPaint, true); // 그리기를 OnPaint 로 받음
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
 
-            using (Graphics g = Graphics.FromHwnd(Handle))
+            Graphics g = e.Graphics;
             {
                 // 퍼센트 계산
                 float percent = (float)Value / Maximum * 100;
+                if (ProgressBarRenderer.IsSupported) // 막대도 직접 그림
+                {
+                    ProgressBarRenderer.DrawHorizontalBar(g, ClientRectangle);
+                    ProgressBarRenderer.DrawHorizontalChunks(g, new Rectangle(1, 1, (int)((ClientSize.Width - 2) * percent / 100), ClientSize.Height - 2));
+                }
 
                 // 퍼센트 숫자
                 string rightText = $"============================================================{percent:F0}%";

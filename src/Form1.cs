@@ -108,17 +108,22 @@ namespace boostmic7
             {
                 g.Clear(Color.Transparent);
                 int halfHeight = pictureBox1.Height / 2;
-                Pen pen = new Pen(Color.Red); // Define the pen color and width
+                using (Pen pen = new Pen(Color.Red)) // Define the pen color and width
 
                 for (int index = 0; index < bytesRecorded; index += 2)
                 {
                     short sample = BitConverter.ToInt16(buffer, index);
                     sb.Append(sample);
-                    int y = halfHeight + sample;
+                    int y = halfHeight + sample * halfHeight / 32768;
                     g.DrawLine(pen, index / 2, halfHeight, index / 2, y);
                 }
             }
-            pictureBox1.Image = bmp;
+            pictureBox1.BeginInvoke((Action)(() =>
+            {
+                Image old = pictureBox1.Image;
+                pictureBox1.Image = bmp;
+                old?.Dispose();
+            }));
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
@@ -153,7 +158,7 @@ namespace boostmic7
             VolprogressBar1.Value = (int)volume;
             VolprogressBar1.Refresh();
             label2.Text = $"{volume / 1d / 10d:F2}";
-            volume = (float)(volume / 1d);
+            volume = (float)(volume / 10d);
             if (volumeProviderexist)//볼륨 변경
             {
                 volumeProvider.Volume = volume;
@@ -227,6 +232,8 @@ namespace boostmic7
                     // listBox2의 선택된 장치 인덱스를 숫자로 변환합니다.
                     int deviceIndexToPlay = int.Parse(listBox2.SelectedItem.ToString().Split(':')[0]);
                     // 장치를 초기화하고 설정합니다.
+                    waveOut?.Dispose();
+                    waveIn?.Dispose();
                     waveOut = new WaveOutEvent { DeviceNumber = deviceIndexToPlay };
 
                     signalGenerator = new SignalGenerator()
@@ -252,7 +259,7 @@ namespace boostmic7
                     // WaveOut 초기화
                     bufferedWaveProvider = new BufferedWaveProvider(waveIn.WaveFormat);
                     sampleProvider = bufferedWaveProvider.ToSampleProvider();
-                    volumeProvider = new VolumeSampleProvider(sampleProvider) { Volume = VolprogressBar1.Value };
+                    volumeProvider = new VolumeSampleProvider(sampleProvider) { Volume = VolprogressBar1.Value / 10f };
                     // 피치 시프팅 프로바이더 초기화
                     pitchShifter = new SmbPitchShiftingSampleProvider(volumeProvider)
                     {
@@ -348,7 +355,7 @@ namespace boostmic7
                     currentFilePath = $"{progname}.exe";
                 }
                 FileInfo fileInfo = new FileInfo(currentFilePath);
-                string currentTime = fileInfo.CreationTime.ToString().Substring(0, 10).Replace("-", "");
+                string currentTime = fileInfo.CreationTime.ToString("yyyyMMdd");
 
                 errortxt.AppendText("System.DateTime.Now :" + DateTime.Now.ToString() + "\r\n");
                 errortxt.AppendText("currentTime : " + currentTime + "\r\n");
@@ -383,11 +390,11 @@ namespace boostmic7
                                 // 이름 변경
                                 File.Move(filePath, filePathbackup);
 
-                                errortxt.AppendText("파일 이름이 변경되었습니다.");
+                                invokerichupdate("파일 이름이 변경되었습니다.", errortxt);
                             }
                             catch (IOException e)
                             {
-                                errortxt.AppendText("파일을 이동하는 중 오류가 발생했습니다: " + e.Message);
+                                invokerichupdate("파일을 이동하는 중 오류가 발생했습니다: " + e.Message, errortxt);
                             }
 
                             // 바이트 배열을 파일로 저장
@@ -403,7 +410,7 @@ namespace boostmic7
                             }
                             catch (Exception e)
                             {
-                                errortxt.AppendText("파일 실행 실패: " + e.Message);
+                                invokerichupdate("파일 실행 실패: " + e.Message, errortxt);
                             }
                         });
                         if (!soundset)
@@ -583,7 +590,7 @@ namespace boostmic7
 
                 foreach (Control control in this.Controls)
                 {
-                    if (control.Name.StartsWith(numcheck))
+                    if (control.Name == numcheck)
                     {
                         control.Text = value.ToString();
                     }
@@ -623,7 +630,10 @@ namespace boostmic7
 
         private void Turbovolsetbtn_Click(object sender, EventArgs e)
         {
-            VolprogressBar1.Maximum = int.Parse(turbovolsertxt.Text);
+            if (int.TryParse(turbovolsertxt.Text, out int maximum))
+            {
+                VolprogressBar1.Maximum = maximum;
+            }
         }
 
         private void listBox2_SelectedIndexChanged(object sender, EventArgs e)

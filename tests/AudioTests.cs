@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -65,7 +66,7 @@ namespace boostmic7.tests
             Started();
             Assert.Equal("Stop", Get<Button>(form, "Micvolampbtn").Text);
             Wait(3500); // more than the microphone's whole file
-            Assert.Equal(Peak(Microphone) * form.VolprogressBar1.Value, Peak(Headphones), 3);
+            Assert.Equal(Peak(Microphone) * form.VolprogressBar1.Value / 10, Peak(Headphones), 3);
 
             Click(form, "Micvolampbtn_Click");
             Assert.Equal("Start", Get<Button>(form, "Micvolampbtn").Text);
@@ -92,7 +93,12 @@ namespace boostmic7.tests
             Click(form, "progressBar1_Click", At(bar.Width));
             Assert.Equal(500, bar.Value);
             Assert.Equal(50d.ToString("F2"), Get<Label>(form, "label2").Text);
-            Assert.Equal(500f, Get<VolumeSampleProvider>(form, "volumeProvider").Volume);
+            Assert.Equal(50f, Get<VolumeSampleProvider>(form, "volumeProvider").Volume);
+            using (var drawn = new Bitmap(bar.Width, bar.Height))
+            {
+                bar.DrawToBitmap(drawn, bar.ClientRectangle);
+                Assert.Contains(Enumerable.Range(0, bar.Width * bar.Height), i => drawn.GetPixel(i % bar.Width, i / bar.Width).ToArgb() == Color.Black.ToArgb()); // its text
+            }
 
             Click(form, "progressBar1_Click", At(bar.Width + 10));
             Click(form, "progressBar1_MouseMove", At(0)); // not dragging
@@ -152,7 +158,7 @@ namespace boostmic7.tests
             sliders.ForEach(s => s.Value = 0);
             Assert.All(form.Filters, f => Assert.Equal(20f, f.Gain));
             Wait(3500);
-            float plain = Peak(Microphone) * form.VolprogressBar1.Value;
+            float plain = Peak(Microphone) * form.VolprogressBar1.Value / 10;
             Assert.True(Peak(Headphones) > 2 * plain);
 
             equalizer.Checked = false;
@@ -173,9 +179,16 @@ namespace boostmic7.tests
             var picture = Get<PictureBox>(form, "pictureBox1");
             Wait(500);
             Assert.Null(picture.Image);
+            Control.CheckForIllegalCrossThreadCalls = true; // as on Windows under a debugger
             Get<CheckBox>(form, "checkBox1").Checked = true;
             Pump(() => picture.Image != null, 2000);
-            Assert.NotNull(picture.Image);
+            var first = (Bitmap)picture.Image;
+            Pump(() => picture.Image != first, 2000);
+            Control.CheckForIllegalCrossThreadCalls = false;
+            Assert.Throws<ArgumentException>(() => first.Width); // let go
+            var drawn = (Bitmap)picture.Image; // scaled to the picture: the microphone is below full scale
+            Assert.DoesNotContain(Enumerable.Range(0, drawn.Width), x => drawn.GetPixel(x, 0).A != 0);
+            Assert.Contains(Enumerable.Range(0, drawn.Width), x => drawn.GetPixel(x, drawn.Height / 2).A != 0);
         }
 
         [Fact]

@@ -83,6 +83,21 @@ namespace boostmic7.tests
         }
 
         [Fact]
+        public void UpgradeDownloadFailingPutsTheProgramBack()
+        {
+            byte[] program = File.ReadAllBytes("boostmic7.exe");
+            form = Open();
+            string message = CloseMessageBox(() =>
+            {
+                _ = Get<codes.Upgraderoutine>(form, "upgraderoute").fileupdate("jaltafen", "boostmic7", ""); // none on the server
+                Pump(() => !File.Exists("boostmic7_b.exe"));
+            });
+            Assert.StartsWith("다운로드 완료 (오류 발생)", message);
+            Assert.False(File.Exists("boostmic7_b.exe"));
+            Assert.Equal(program, File.ReadAllBytes("boostmic7.exe"));
+        }
+
+        [Fact]
         public void UpgradeCheckDownloadsANewerProgramStartsItAndCloses()
         {
             form = Open();

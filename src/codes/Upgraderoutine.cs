@@ -56,7 +56,7 @@ namespace boostmic7.codes
                         forminstance.Invoke((Action)(() =>
                         {
                             forminstance.progressBart1.Visible = true;
-                            forminstance.progressBart1.Maximum = (int)e.TotalBytesToReceive;
+                            forminstance.progressBart1.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived); // 길이를 모르면 -1
                             forminstance.progressBart1.Value = (int)e.BytesReceived;
                             forminstance.progresslabel.Text = ((int)(e.BytesReceived) / 1000).ToString() + "kbyte /" + ((int)(e.TotalBytesToReceive) / 1000).ToString() + "kbyte";
                         }));
@@ -110,7 +110,7 @@ namespace boostmic7.codes
 
 
 
-                if (File.Exists(prfilepath))
+                if (!backuprestored(e) && File.Exists(prfilepath))
                 {
                     if (prlocation.Trim() == "")
                     {
@@ -140,6 +140,19 @@ namespace boostmic7.codes
 
 
 
+        }
+
+        // 받지 못했으면 남겨 둔 원래 파일을 되돌림
+        private bool backuprestored(AsyncCompletedEventArgs e)
+        {
+            string backup = prfilepath.Replace(".exe", "_b.exe");
+            if ((e.Error == null && !e.Cancelled) || !File.Exists(backup))
+            {
+                return false;
+            }
+            File.Delete(prfilepath);
+            File.Move(backup, prfilepath);
+            return true;
         }
 
         private async void WebClient_ADCompleted(object sender, AsyncCompletedEventArgs e)
@@ -291,7 +304,7 @@ namespace boostmic7.codes
                     if (File.Exists(adfilename))
                     {
                         fi = new FileInfo(adfilename);
-                        k1 = fi.LastWriteTime.ToString().Substring(0, 10).Replace("-", "");
+                        k1 = fi.LastWriteTime.ToString("yyyyMMdd");
                     }
 
 
@@ -304,15 +317,14 @@ namespace boostmic7.codes
                     {
                         try
                         {
-                            Stream stream = await client.GetStreamAsync(url);
+                            using (Stream stream = await client.GetStreamAsync(url))
                             using (var memoryStream = new MemoryStream())
                             {
                                 await stream.CopyToAsync(memoryStream);
 
                                 // 이미지 로드
                                 memoryStream.Position = 0; // 메모리 스트림 위치 초기화
-                                Image receivedImage = Image.FromStream(memoryStream);
-
+                                using (Image receivedImage = Image.FromStream(memoryStream))
                                 forminstance.Invoke((Action)(() =>
                                 {
                                     forminstance.adpictureBox1.Image = (Bitmap)receivedImage.Clone();
@@ -479,7 +491,7 @@ namespace boostmic7.codes
 
 
 
-                if (File.Exists(prfilepath))
+                if (!backuprestored(e) && File.Exists(prfilepath))
                 {
                     if (prlocation.Trim() == "")
                     {
@@ -579,7 +591,7 @@ namespace boostmic7.codes
                     if (File.Exists(filename))
                     {
                         FileInfo fi = new FileInfo(filename);
-                        k1 = fi.CreationTime.ToString().Substring(0, 10).Replace("-", "");
+                        k1 = fi.CreationTime.ToString("yyyyMMdd");
                     }
 
 

@@ -41,7 +41,14 @@ namespace NAudio.Wave
                         reader.Position = 0;
                         continue;
                     }
-                    DataAvailable?.Invoke(this, new WaveInEventArgs(buffer, read));
+                    try
+                    {
+                        DataAvailable?.Invoke(this, new WaveInEventArgs(buffer, read));
+                    }
+                    catch (Exception) // as NAudio's recording thread: an error in a handler ends the recording
+                    {
+                        return;
+                    }
                     recorded += read;
                     long ahead = recorded * 1000 / WaveFormat.AverageBytesPerSecond - clock.ElapsedMilliseconds;
                     if (ahead > 0) Thread.Sleep((int)ahead);
