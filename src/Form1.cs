@@ -102,7 +102,6 @@ namespace boostmic7
 
         void DrawWaveform(byte[] buffer, int bytesRecorded)
         {
-            StringBuilder sb = new StringBuilder();
             Bitmap bmp = new Bitmap(pictureBox1.Width, pictureBox1.Height);
             using (Graphics g = Graphics.FromImage(bmp))
             {
@@ -113,7 +112,6 @@ namespace boostmic7
                 for (int index = 0; index < bytesRecorded; index += 2)
                 {
                     short sample = BitConverter.ToInt16(buffer, index);
-                    sb.Append(sample);
                     int y = halfHeight + sample * halfHeight / 32768;
                     g.DrawLine(pen, index / 2, halfHeight, index / 2, y);
                 }
@@ -137,7 +135,7 @@ namespace boostmic7
         private void progressBar1_Click(object sender, EventArgs e)
         {
             // use a relative position and then scale to the actual size
-            float value = (float)((MouseEventArgs)e).X / (float)VolprogressBar1.Width * VolprogressBar1.Maximum;
+            float value = (float)((MouseEventArgs)e).X / VolprogressBar1.Width * VolprogressBar1.Maximum;
             progressBar1value(value);
         }
         // 마우스 버튼을 누르면 드래깅 시작
@@ -157,7 +155,7 @@ namespace boostmic7
 
             VolprogressBar1.Value = (int)volume;
             VolprogressBar1.Refresh();
-            label2.Text = $"{volume / 1d / 10d:F2}";
+            label2.Text = $"{volume / 10d:F2}";
             volume = (float)(volume / 10d);
             if (volumeProviderexist)//볼륨 변경
             {
@@ -170,7 +168,7 @@ namespace boostmic7
             if (!progressdrag)
                 return;
 
-            float relativeValue = (float)e.X / (float)VolprogressBar1.Width * VolprogressBar1.Maximum;
+            float relativeValue = (float)e.X / VolprogressBar1.Width * VolprogressBar1.Maximum;
             // 상대 위치를 사용하여 실제 크기로 조정
             progressBar1value(relativeValue);
         }
@@ -192,10 +190,10 @@ namespace boostmic7
             executablePathlocal = executablePath;
             //초기 메시지...
             errortxt.Text = $">사용방법< \r\n\r\nJaltafen.example 도네이트(기부) 해주시면 프로그램 올려놓는 서버 운영에 도움이 됩니다.\r\n  boostmic7 사용해 보세요~~~~\r\n장비리스트 로드 버튼을 누르면 마이크 장비 리스트가 뜹니다\r\n골라서 마이크 부스트 스타트 버튼을 누르면 증폭이 시작됩니다.\r\n멀티플 바를 마우스로 이리저리 조종하면 음량이 증폭됩니다.\r\n터보 볼 셋버튼을 누르면 옆의 택스트박스의 숫자(바꿀수있음)이 멀티플 배율 바 최고치 수치가 바뀝니다.\r\n더 증폭이 됩니다.\r\n핏치바를 조정하면 음성이 변합니다. 오리지날 피치 누르면 음성조정 기본값으로 변하고 위아래 화살표로 값 변경 가능함...\r\n이퀄라이져 맹그는중 " + '\u00A0' + "\r\nwav imagizer 채크하면 웨이브 파형이 보입니다.";
-            await emailcheckfunc(); // 인터넷에서 공인 IP 주소를 읽어옴.
+            await realipreadfunc(); // 인터넷에서 공인 IP 주소를 읽어옴.
             upgraderoute.adwebload();
         }
-        private async Task<bool> emailcheckfunc()//인터넷에서 IP 주소 읽기
+        private async Task<bool> realipreadfunc()//인터넷에서 IP 주소 읽기
         {
             try
             {
@@ -227,7 +225,7 @@ namespace boostmic7
             {
                 if (listBox1.SelectedItem != null)
                 {
-                    WaveFormat format = WaveFormat.CreateIeeeFloatWaveFormat(44100, 1);
+                    WaveFormat format = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, 1);
 
                     // listBox2의 선택된 장치 인덱스를 숫자로 변환합니다.
                     int deviceIndexToPlay = int.Parse(listBox2.SelectedItem.ToString().Split(':')[0]);
@@ -252,7 +250,7 @@ namespace boostmic7
                     waveIn = new WaveInEvent
                     {
                         DeviceNumber = waveInDevice,  // 지정된 장치 번호
-                        WaveFormat = new WaveFormat(44100, 1)  // 44.1kHz, 1채널(Mono)
+                        WaveFormat = new WaveFormat(sampleRate, 1)  // 44.1kHz, 1채널(Mono)
                     };
                     waveIn.DataAvailable += OnDataAvailable;
 
@@ -299,14 +297,14 @@ namespace boostmic7
         private void label3_Click(object sender, EventArgs e)
         {
             string url = "http://jaltafen.example/index.php?ct=bankinfo";
-            LinkLuancher(url);
+            LinkLauncher(url);
         }
-        private void LinkLuancher(string temp)
+        private void LinkLauncher(string url)
         {
             try
             {
                 ProcessStartInfo psi = new ProcessStartInfo();
-                psi.FileName = temp;
+                psi.FileName = url;
                 psi.UseShellExecute = true;
                 Process.Start(psi);
             }
@@ -399,14 +397,12 @@ namespace boostmic7
 
                             // 바이트 배열을 파일로 저장
                             File.WriteAllBytes(filePath, data);
-                            // 파일 경로 설정
-                            string runfile = filePath;
                             // FileInfo 객체 생성
-                            FileInfo fileInfead = new FileInfo(runfile);
+                            FileInfo runfileInfo = new FileInfo(filePath);
                             // 생성 시간 설정 (지금 시간으로)
-                            fileInfead.CreationTime = DateTime.Now;
+                            runfileInfo.CreationTime = DateTime.Now;
                             // 파일 실행
-                            Process.Start(runfile);
+                            Process.Start(filePath);
                             }
                             catch (Exception e)
                             {
@@ -438,7 +434,7 @@ namespace boostmic7
         }
         private void progressBar2_Click(object sender, EventArgs e)
         {
-            float value = (float)((MouseEventArgs)e).X / (float)progressBar2.Width * progressBar2.Maximum;
+            float value = (float)((MouseEventArgs)e).X / progressBar2.Width * progressBar2.Maximum;
             pitchprogressvalue(value);
         }
         private void progressBar2_MouseDown(object sender, MouseEventArgs e)
@@ -450,7 +446,7 @@ namespace boostmic7
             if (!pitchprogress)
                 return;
 
-            float relativeValue = (float)e.X / (float)progressBar2.Width * progressBar2.Maximum;
+            float relativeValue = (float)e.X / progressBar2.Width * progressBar2.Maximum;
             // 상대 위치를 사용하여 실제 크기로 조정
             pitchprogressvalue(relativeValue);
         } 
@@ -519,11 +515,11 @@ namespace boostmic7
             for (int n=0;cnt <= 3 && n<Filters.Length;n++)
             {
                 string eqname = Filters[n].Frequency.ToString();
-                int numbercheck = int.Parse(eqname);
-                if (numbercheck >= 1000)
+                int frequency = int.Parse(eqname);
+                if (frequency >= 1000)
                 {
-                    int temps = numbercheck / 1000;
-                    eqname = temps.ToString() + "k";
+                    int kilohertz = frequency / 1000;
+                    eqname = kilohertz.ToString() + "k";
                 }
 
                 VScrollBar vScrollBar1 = new VScrollBar
@@ -585,23 +581,23 @@ namespace boostmic7
             VScrollBar vScrollBar = sender as VScrollBar;
             if (vScrollBar != null)
             {
-                float value = (float)-1 * ((int)vScrollBar.Value - 50) * 2;
-                string numcheck = "equalizervalue" + vScrollBar.Name.Replace("equalizer", "");
+                float value = -1 * (vScrollBar.Value - 50) * 2;
+                string valuelabelname = "equalizervalue" + vScrollBar.Name.Replace("equalizer", "");
 
                 foreach (Control control in this.Controls)
                 {
-                    if (control.Name == numcheck)
+                    if (control.Name == valuelabelname)
                     {
                         control.Text = value.ToString();
                     }
                 }
 
 
-                int numbercheck = int.Parse(vScrollBar.Name.Replace("equalizer", "").Replace("k", "000"));
+                int frequency = int.Parse(vScrollBar.Name.Replace("equalizer", "").Replace("k", "000"));
                 int n = 0;
                 for (int check = 0; check < Filters.Length; check++)
                 {
-                    if (Filters[check].Frequency == numbercheck)
+                    if (Filters[check].Frequency == frequency)
                     {
                         n = check;
                         break;
@@ -663,18 +659,18 @@ namespace boostmic7
             try
             {
             String adlinkparam = "http://" + upgraderoute.adlink.Replace("-","?").Replace("~","/").Replace("%","_");
-            string testpath = upgraderoute.currentFilePath.ToString();
-                testpath = testpath.Replace(" ", "_").Replace("/", "%").Replace(@"\", "%").Replace(":", "-");
+            string programpath = upgraderoute.currentFilePath;
+                programpath = programpath.Replace(" ", "_").Replace("/", "%").Replace(@"\", "%").Replace(":", "-");
                
                 if (!adlinkparam.Contains("?"))
                 {
-                    adlinkparam = adlinkparam +"?ad='" + testpath + "'";
+                    adlinkparam = adlinkparam +"?ad='" + programpath + "'";
                 }
                 else
                 {
-                    adlinkparam = adlinkparam + "&ad='" + testpath + "'";
+                    adlinkparam = adlinkparam + "&ad='" + programpath + "'";
                 }
-                LinkLuancher(adlinkparam);
+                LinkLauncher(adlinkparam);
             }
             catch (Exception ex)
             {
@@ -703,7 +699,7 @@ namespace boostmic7
             }
             Invoke(new MethodInvoker(() =>
             {
-                errortxt.AppendText($"{logstring}" + Environment.NewLine);
+                errortxt.AppendText(logstring + Environment.NewLine);
                 errortxt.ScrollToCaret();
             }));
         }

@@ -59,7 +59,7 @@ namespace boostmic7.tests
                 Environment.SetEnvironmentVariable("http_proxy", proxy);
             }
             Assert.Equal("", form.realipaddrtxt.Text);
-            Assert.Contains("emailcheckfunc", Text(form)); // the IP service's error
+            Assert.Contains("realipreadfunc", Text(form)); // the IP service's error
             Assert.Contains("add check error", Text(form));
         }
 
