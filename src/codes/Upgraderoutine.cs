@@ -69,9 +69,9 @@ namespace boostmic7.codes
                 }
 
             }
-            catch (Exception exf2)
+            catch (Exception ex)
             {
-                forminstance.errorlog("progress kind error : " + exf2.ToString());
+                forminstance.errorlog("progress kind error : " + ex.ToString());
             }
 
         }
@@ -129,9 +129,9 @@ namespace boostmic7.codes
                 isdown = false;
 
             }
-            catch (Exception exf2)
+            catch (Exception ex)
             {
-                forminstance.errorlog("download complete kind error : " + exf2.ToString());
+                forminstance.errorlog("download complete kind error : " + ex.ToString());
             }
 
 
@@ -197,18 +197,18 @@ namespace boostmic7.codes
                             forminstance.adpictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
                         }));
                     }
-                    catch (Exception art1)
+                    catch (Exception ex)
                     {
-                        forminstance.errorlog("adfilename : " + art1.ToString());
+                        forminstance.errorlog("adfilename : " + ex.ToString());
                     }
 
                 }
                 isdown = false;
 
             }
-            catch (Exception exf2)
+            catch (Exception ex)
             {
-                forminstance.errorlog("download complete kind error : " + exf2.ToString());
+                forminstance.errorlog("download complete kind error : " + ex.ToString());
             }
 
 
@@ -244,19 +244,18 @@ namespace boostmic7.codes
             {
                 try
                 {
-                    string fpre = progname + ".exe";
-                    string f1 = fpre;
-                    string f2 = System.IO.Path.GetFileName(fpre.Replace(".exe", "_b" + ".exe"));
-                    if (File.Exists(f2)) { File.Delete(f2); }
-                    if (File.Exists(f1)) { File.Move(f1, f2); }
+                    string filename = progname + ".exe";
+                    string backupname = System.IO.Path.GetFileName(filename.Replace(".exe", "_b" + ".exe"));
+                    if (File.Exists(backupname)) { File.Delete(backupname); }
+                    if (File.Exists(filename)) { File.Move(filename, backupname); }
 
-                    string url = $"http://{server}.com/{recvpath}/{fpre}";
+                    string url = $"http://{server}.com/{recvpath}/{filename}";
 
                     webClient.DownloadProgressChanged += WebClient_DownloadProgressChanged;
                     webClient.DownloadFileCompleted += WebClient_DownloadStringCompleted;
-                    webClient.DownloadFileAsync(new Uri(url), fpre);
+                    webClient.DownloadFileAsync(new Uri(url), filename);
                     prlocation = location;
-                    prfilepath = fpre;
+                    prfilepath = filename;
 
 
                 }
@@ -276,23 +275,23 @@ namespace boostmic7.codes
 
                 currentFilePath = currentProcess.MainModule.FileName;
                 FileInfo fi = new FileInfo(currentFilePath);
-                string prgmname = fi.Name.ToString().Replace(fi.Extension.ToString(), "");
+                string prgmname = fi.Name.Replace(fi.Extension, "");
 
                 int adwidth = forminstance.adpictureBox1.Width;
                 int adheight = forminstance.adpictureBox1.Height;
-                string uploadURL = $"/image/AD/adforprogram.php?prog={prgmname}&adwidth={adwidth}&adheight={adheight}";
+                string requestURL = $"/image/AD/adforprogram.php?prog={prgmname}&adwidth={adwidth}&adheight={adheight}";
 
-                string url = "http://" + server + ".com" + uploadURL;
+                string url = "http://" + server + ".com" + requestURL;
 
 
                 using (HttpClient client = new HttpClient())
                 {
-                    string apinfored = await client.GetStringAsync(url);
-                    string[] apinfo = apinfored.Split('&');
+                    string adinfotext = await client.GetStringAsync(url);
+                    string[] adinfo = adinfotext.Split('&');
 
-                    Random radomseed = new Random();
-                    int ramnumber = radomseed.Next(apinfo.Length - 1);
-                    adfilename = apinfo[ramnumber].Split(',')[0];
+                    Random random = new Random();
+                    int adindex = random.Next(adinfo.Length - 1);
+                    adfilename = adinfo[adindex].Split(',')[0];
 
 
                     adlink = adfilename.Split('_')[1].Split('.')[0].Replace("-",".");
@@ -300,20 +299,20 @@ namespace boostmic7.codes
                     forminstance.errorlog("adlink : " + adlink + " ");
 
 
-                    string k1 = "0";
+                    string localdate = "0";
                     if (File.Exists(adfilename))
                     {
                         fi = new FileInfo(adfilename);
-                        k1 = fi.LastWriteTime.ToString("yyyyMMdd");
+                        localdate = fi.LastWriteTime.ToString("yyyyMMdd");
                     }
 
 
-                    string uploadURLap = "/image/AD/image/" + adfilename;
-                    url = "http://" + server + ".com" + uploadURLap;
+                    string adimageURL = "/image/AD/image/" + adfilename;
+                    url = "http://" + server + ".com" + adimageURL;
 
 
 
-                    if (int.Parse(k1) < int.Parse(apinfo[ramnumber].Split(',')[1].ToString()))
+                    if (int.Parse(localdate) < int.Parse(adinfo[adindex].Split(',')[1]))
                     {
                         try
                         {
@@ -383,14 +382,14 @@ namespace boostmic7.codes
                 progname = System.IO.Path.GetFileName(currentFilePath).Replace(".exe", "");
                 FileInfo fi = new FileInfo(currentFilePath);
                 string currentTime = fi.LastWriteTime.ToString("yyyyMMddHHmmss");
-                string temp = "";
+                string realip = "";
                 this.forminstance.Invoke((Action)(() =>
                 {
-                    temp = forminstance.realipaddrtxt.Text;
+                    realip = forminstance.realipaddrtxt.Text;
                 }));
 
-                string uploadURL = "/upgrader.php?program=" + progname + "&directory=boostmic7&upgraderversion=2&realip=" + temp; // PHP 파일 경로
-                string url = "http://" + server + ".com" + uploadURL;
+                string requestURL = "/upgrader.php?program=" + progname + "&directory=boostmic7&upgraderversion=2&realip=" + realip; // PHP 파일 경로
+                string url = "http://" + server + ".com" + requestURL;
 
                 using (HttpClient client = new HttpClient())
                 {
@@ -434,19 +433,18 @@ namespace boostmic7.codes
             {
                 try
                 {
-                    string fpre = progname + ".exe";
-                    string f1 = fpre;
-                    string f2 = System.IO.Path.GetFileName(fpre.Replace(".exe", "_b" + ".exe"));
-                    if (File.Exists(f2)) { File.Delete(f2); }
-                    if (File.Exists(f1)) { File.Move(f1, f2); }
+                    string filename = progname + ".exe";
+                    string backupname = System.IO.Path.GetFileName(filename.Replace(".exe", "_b" + ".exe"));
+                    if (File.Exists(backupname)) { File.Delete(backupname); }
+                    if (File.Exists(filename)) { File.Move(filename, backupname); }
                     prlocation = location;
-                    prfilepath = fpre;
+                    prfilepath = filename;
 
-                    string url = "http://" + server + ".com/data/boostmic7/" + fpre;
+                    string url = "http://" + server + ".com/data/boostmic7/" + filename;
 
                     webClient.DownloadProgressChanged += WebClient_DownloadProgressChanged;
                     webClient.DownloadFileCompleted += WebClient_DownloadFileCompleted;
-                    webClient.DownloadFileAsync(new Uri(url), fpre);
+                    webClient.DownloadFileAsync(new Uri(url), filename);
 
 
 
@@ -513,9 +511,9 @@ namespace boostmic7.codes
                 isdown = false;
 
             }
-            catch (Exception exf2)
+            catch (Exception ex)
             {
-                forminstance.errorlog("download complete kind error : " + exf2.ToString());
+                forminstance.errorlog("download complete kind error : " + ex.ToString());
             }
 
 
@@ -542,22 +540,22 @@ namespace boostmic7.codes
                     // 현재 실행 중인 프로그램의 전체 경로
                     currentFilePath = currentProcess.MainModule.FileName;
                     FileInfo fi = new FileInfo(currentFilePath);
-                    string prgmname = fi.Name.ToString().Replace(fi.Extension.ToString(), "");
+                    string prgmname = fi.Name.Replace(fi.Extension, "");
 
                     int adwidth = forminstance.adpictureBox1.Width;
                     int adheight = forminstance.adpictureBox1.Height;
-                    string uploadURL = $"/soundsetlist.php";
+                    string requestURL = $"/soundsetlist.php";
 
-                    string url = "http://" + server + ".com" + uploadURL;
+                    string url = "http://" + server + ".com" + requestURL;
 
                     result = client.DownloadString(url);
                     return result;
 
                 }
-                catch (Exception etr33)
+                catch (Exception ex)
                 {
 
-                    forminstance.errorlog("adcheck error : " + etr33.ToString());
+                    forminstance.errorlog("adcheck error : " + ex.ToString());
                 }
 
                 client.Dispose();
@@ -587,18 +585,18 @@ namespace boostmic7.codes
                     client.DownloadFileCompleted += WebClient_ADCompleted;
 
                     string filename = System.IO.Path.GetFileName(path);
-                    string k1 = "0";
+                    string localdate = "0";
                     if (File.Exists(filename))
                     {
                         FileInfo fi = new FileInfo(filename);
-                        k1 = fi.CreationTime.ToString("yyyyMMdd");
+                        localdate = fi.CreationTime.ToString("yyyyMMdd");
                     }
 
 
-                    string uploadURLa3 = "http://" + server + ".com/data/instruments/soundsample/" + filename;
-                    if (int.Parse(k1) < int.Parse(version))
+                    string soundsetURL = "http://" + server + ".com/data/instruments/soundsample/" + filename;
+                    if (int.Parse(localdate) < int.Parse(version))
                     {
-                        client.DownloadFileAsync(new Uri(uploadURLa3), "ad/" + filename);
+                        client.DownloadFileAsync(new Uri(soundsetURL), "ad/" + filename);
 
 
 
@@ -624,7 +622,7 @@ namespace boostmic7.codes
         bool AllowPortInFirewall()
         {
             // 실행 경로에서 실행 파일명 얻어오기
-            string prgname = System.IO.Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName).ToString();
+            string prgname = System.IO.Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName);
             string output = "null";
             try
             {
@@ -644,8 +642,6 @@ namespace boostmic7.codes
                 output = process.StandardOutput.ReadToEnd();
                 string error = process.StandardError.ReadToEnd();
                 process.WaitForExit();
-
-                int exitCode = process.ExitCode;
 
                 process.Dispose();
 
@@ -694,7 +690,7 @@ namespace boostmic7.codes
             try
             {
                 string exePath = Process.GetCurrentProcess().MainModule.FileName;
-                string filename = System.IO.Path.GetFileName(exePath).ToString();
+                string filename = System.IO.Path.GetFileName(exePath);
                 ProcessStartInfo processStartInfo = new ProcessStartInfo();
 
                 processStartInfo.FileName = "cmd.exe";
@@ -856,10 +852,7 @@ namespace boostmic7.codes
                 command = "netsh http delete urlacl url = http://+:80/";
                 result.StandardInput.WriteLine(command);
 
-                string s1 = "http://+:" + port.ToString() + "/";
-
-                string s2 = "Everyone";
-                command = "netsh http add urlacl url=" + s1 + " user=" + s2;
+                command = "netsh http add urlacl url=http://+:" + port.ToString() + "/ user=Everyone";
 
                 result.StandardInput.WriteLine(command);
 
@@ -878,9 +871,9 @@ namespace boostmic7.codes
 
                 return true;
             }
-            catch (Exception rareq)
+            catch (Exception ex)
             {
-                forminstance.errorlog("오류 발생: " + rareq.Message);
+                forminstance.errorlog("오류 발생: " + ex.Message);
                 return false;
             }
         }
