@@ -57,7 +57,7 @@ namespace boostmic7
         string adlink = "www.bravito.example";
         string adfilename = "";
         bool pitchprogress = false;
-        public ProgressBar progressBart1;
+        public ProgressBar downloadprogressBar;
         public System.Windows.Forms.Label progresslabel;
         private int adtrycnt;
 

@@ -51,13 +51,13 @@ namespace boostmic7.codes
                 else
                 {
                     progressdrawbool = false;
-                    if (forminstance.progressBart1 != null)
+                    if (forminstance.downloadprogressBar != null)
                     {
                         forminstance.Invoke((Action)(() =>
                         {
-                            forminstance.progressBart1.Visible = true;
-                            forminstance.progressBart1.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived); // 길이를 모르면 -1
-                            forminstance.progressBart1.Value = (int)e.BytesReceived;
+                            forminstance.downloadprogressBar.Visible = true;
+                            forminstance.downloadprogressBar.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived); // 길이를 모르면 -1
+                            forminstance.downloadprogressBar.Value = (int)e.BytesReceived;
                             forminstance.progresslabel.Text = ((int)(e.BytesReceived) / 1000).ToString() + "kbyte /" + ((int)(e.TotalBytesToReceive) / 1000).ToString() + "kbyte";
                         }));
                     }
@@ -98,11 +98,11 @@ namespace boostmic7.codes
                 {
                     // 다운로드 성공적으로 완료
                 }
-                if (forminstance.progressBart1 != null)
+                if (forminstance.downloadprogressBar != null)
                 {
                     forminstance.Invoke((Action)(() =>
                     {
-                        forminstance.progressBart1.Visible = false;
+                        forminstance.downloadprogressBar.Visible = false;
                         forminstance.progresslabel.Text = "ok.";
                     }));
                 }
@@ -177,11 +177,11 @@ namespace boostmic7.codes
                 {
                     // 다운로드 성공적으로 완료
                 }
-                if (forminstance.progressBart1 != null)
+                if (forminstance.downloadprogressBar != null)
                 {
                     forminstance.Invoke((Action)(() =>
                     {
-                        forminstance.progressBart1.Visible = false;
+                        forminstance.downloadprogressBar.Visible = false;
                         forminstance.progresslabel.Visible = false;
 
 
@@ -328,9 +328,9 @@ namespace boostmic7.codes
                                 {
                                     forminstance.adpictureBox1.Image = (Bitmap)receivedImage.Clone();
                                     forminstance.adpictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
-                                    if (forminstance.progressBart1 != null)
+                                    if (forminstance.downloadprogressBar != null)
                                     {
-                                        forminstance.progressBart1.Visible = false;
+                                        forminstance.downloadprogressBar.Visible = false;
                                         forminstance.progressBarlabel.Visible = false;
                                     }
                                 }));
@@ -477,11 +477,11 @@ namespace boostmic7.codes
                 {
                     // 다운로드 성공적으로 완료
                 }
-                if (forminstance.progressBart1 != null)
+                if (forminstance.downloadprogressBar != null)
                 {
                     forminstance.Invoke((Action)(() =>
                     {
-                        forminstance.progressBart1.Visible = false;
+                        forminstance.downloadprogressBar.Visible = false;
                         forminstance.progressBarlabel.Visible = false;
                     }));
                 }
