@@ -36,7 +36,6 @@ namespace boostmic7
                         (ClientSize.Width - textSize.Width) / 2,
                        (ClientSize.Height - textSize.Height) / 2);
 
-                    PointF textshadow = new PointF(0, 100);
                     g.DrawString(rightText, textFont, Brushes.Black, textPoint);
 
                 }
